@@ -101,6 +101,10 @@ namespace TimeBoxControl
 
 		#region Methods
 
+		public TimeBox()
+		{
+			InitializeComponent();
+		}
 
 		/// <summary> 
 		/// Clean up any resources being used.

@@ -17,6 +17,13 @@ namespace TimeBoxControl
 			Height = 20;
 		}	
 
+		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			ControlPaint.DrawScrollButton(e.Graphics, ClientRectangle, Down ? ScrollButton.Down : ScrollButton.Up,
+				_mouseDown ? ButtonState.Pushed : ButtonState.Normal);
+		}
+
 		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseDown(e);

@@ -47,13 +47,15 @@ namespace TimeBoxControl.Demo
             // timeBox1
             // 
             this.timeBox1.Location = new System.Drawing.Point(80, 40);
+            this.timeBox1.HourIncrement = 1;
+            this.timeBox1.Maximum = new TimeBoxControl.Time(23, 59);
             this.timeBox1.MinuteIncrement = 5;
             this.timeBox1.Size = new System.Drawing.Size(80, 20);
             // 
             // button1
             // 
             this.button1.Location = new System.Drawing.Point(112, 88);
-            this.button1.Size = new System.Drawing.Size(88, 20);
+            this.button1.Size = new System.Drawing.Size(88, 22);
             this.button1.Text = "00:00";
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -75,7 +77,7 @@ namespace TimeBoxControl.Demo
             // button2
             // 
             this.button2.Location = new System.Drawing.Point(40, 128);
-            this.button2.Size = new System.Drawing.Size(160, 20);
+            this.button2.Size = new System.Drawing.Size(160, 22);
             this.button2.Text = "Set Current Time";
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
