@@ -66,7 +66,8 @@ namespace TimeBoxControl
 		{
 			get
 			{
-                return new Time(System.DateTime.Now.Hour, System.DateTime.Now.Minute);
+                System.DateTime now = System.DateTime.Now;
+                return new Time(now.Hour, now.Minute);
 			}
 		}
 

@@ -245,8 +245,7 @@ namespace TimeBoxControl
 			_hourSelected = e.X < 18;
 			_minutesSelected = e.X > 18 && e.X < 36;
 
-			if (_hourSelected || _minutesSelected)
-				Invalidate();
+			Invalidate();
 		}
 
 		#endregion

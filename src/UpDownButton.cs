@@ -30,6 +30,9 @@ namespace TimeBoxControl
 			_mouseDown = true;
 			Refresh();
 
+			// A second mouse button pressed while the first is held replaces the running timer.
+			if (_timer != null)
+				_timer.Dispose();
 			_timer = new System.Windows.Forms.Timer();
 			_timer.Tick +=new System.EventHandler(TimerTick);
 			// Holding the button fires a Click after 400 ms, then every 200 ms until the mouse is
@@ -42,11 +45,14 @@ namespace TimeBoxControl
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
-			// This assumes a preceding MouseDown created the timer. Disposing it here stops the
-			// repeat, and the next press creates a new one.
-			_timer.Enabled = false;
-			_timer.Dispose();
-			_timer = null;
+			// Disposing the timer here stops the repeat, and the next press creates a new one. With
+			// two mouse buttons pressed, the first release has already disposed it.
+			if (_timer != null)
+			{
+				_timer.Enabled = false;
+				_timer.Dispose();
+				_timer = null;
+			}
 
 			_mouseDown = false;
 			Refresh();

@@ -209,6 +209,16 @@ namespace TimeBoxControl.Tests
 			Press.MouseUp(up);
 			Assert.False(timer.Enabled);
 			Assert.Null(timerField.GetValue(up));
+
+			// A second mouse button pressed while the first is held stops the first timer, and
+			// releasing both buttons is fine.
+			Press.MouseDown(up, 5);
+			timer = (Timer)timerField.GetValue(up);
+			Press.MouseDown(up, 5);
+			Assert.False(timer.Enabled);
+			Press.MouseUp(up);
+			Press.MouseUp(up);
+			Assert.Null(timerField.GetValue(up));
 		}
 
 		private static Bitmap Paint(Control control)
