@@ -73,7 +73,7 @@ namespace TimeBoxControl
 
 		#endregion
 	
-		#region CompareTo
+		#region Operators
 
 		/// <summary>
 		/// Add together two Times.
@@ -87,9 +87,9 @@ namespace TimeBoxControl
 		/// <summary>
 		/// Add together a Time and a number of minutes.
 		/// </summary>
-		public static Time operator +(Time t1, int _minutes)
+		public static Time operator +(Time t1, int minutes)
 		{
-			return t1 + new Time(_minutes);
+			return t1 + new Time(minutes);
 		}
 
 		/// <summary>
@@ -105,9 +105,9 @@ namespace TimeBoxControl
 		/// <summary>
 		/// Subtract a number of minutes from a Time.
 		/// </summary>
-		public static Time operator -(Time lhs, int _minutes)
+		public static Time operator -(Time lhs, int minutes)
 		{
-			return new Time(lhs.TotalMinutes() - _minutes);
+			return new Time(lhs.TotalMinutes() - minutes);
 		}
 
 		/// <summary>
@@ -179,18 +179,18 @@ namespace TimeBoxControl
 		/// <summary>
 		/// Perform an explicit cast of an int into a Time.
 		/// </summary>
-		public static explicit operator Time(int _minutes)
+		public static explicit operator Time(int minutes)
 		{
-			return new Time(0, _minutes);
+			return new Time(0, minutes);
 		}
 
 		/// <summary>
 		/// Perform an explicit cast of a float into a Time.
 		/// </summary>
-		public static explicit operator Time(float _minutes)
+		public static explicit operator Time(float minutes)
 		{
 			// Truncates toward zero, so 2.9f gives 2 minutes.
-			return new Time(0, (int)_minutes);
+			return new Time(0, (int)minutes);
 		}
 
 		/// <summary>
