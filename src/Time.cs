@@ -206,7 +206,7 @@ namespace TimeBoxControl
 		/// </summary>
 		public static explicit operator float(Time t1)
 		{
-			return (float)t1.TotalMinutes();
+			return t1.TotalMinutes();
 		}
 
 		/// <summary>
@@ -255,10 +255,7 @@ namespace TimeBoxControl
 		/// <param name="other">The Time with which to compare.</param>
 		private int Compare(Time other)
 		{
-			long thisTime = TotalMinutes();
-			long otherTime = other.TotalMinutes();
-
-			return thisTime.CompareTo(otherTime);
+			return TotalMinutes().CompareTo(other.TotalMinutes());
 		}
 
 		/// <summary>
@@ -303,18 +300,16 @@ namespace TimeBoxControl
 		/// <param name="value">The hours to add.</param>
 		public Time AddHours(double value)
 		{
-			Time t1 = this;
 			if (value < 0)
 			{
 				// Subtracts the absolute value, since the Time constructors throw on negative
 				// input.
-				t1 = this - new Time(value * -1.0);
+				return this - new Time(value * -1.0);
 			}
 			else
 			{
-				t1 = this + new Time(value);
+				return this + new Time(value);
 			}
-			return t1; 
 		}
 
 		/// <summary>
@@ -323,17 +318,14 @@ namespace TimeBoxControl
 		/// <param name="value">The minutes to add.</param>
 		public Time AddMinutes(int value)
 		{
-
-			Time t1 = this;
 			if (value < 0)
 			{
-				t1 = this - new Time(value * -1);
+				return this - new Time(value * -1);
 			}
 			else
 			{
-				t1 = this + new Time(value);
+				return this + new Time(value);
 			}
-			return t1;
 		}
 
 		#endregion

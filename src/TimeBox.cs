@@ -150,7 +150,7 @@ namespace TimeBoxControl
 			}
 			// The hour step may carry past 23, so reduce the hour into 0 to 23 before clamping.
 			while (newTime.Hours >= 24)
-				newTime = newTime.AddHours(-(24));
+				newTime = newTime.AddHours(-24);
 
 			// Clamp to the limits. Both default to 0:00, so the value stays at 0:00 until Maximum
 			// is set.
@@ -179,7 +179,7 @@ namespace TimeBoxControl
 					newTime = newTime.AddMinutes(MinuteIncrement * -1);
 			}
 			while (newTime.Hours >= 24)
-				newTime = newTime.AddHours(-(24));
+				newTime = newTime.AddHours(-24);
 
 			if (newTime > Maximum)
 				Time = Maximum;
