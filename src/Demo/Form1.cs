@@ -110,7 +110,7 @@ namespace TimeBoxControl.Demo
 		{
 			// The Time constructor keeps whatever hour it is given, so this sets the control's
 			// value without applying its Minimum and Maximum.
-			timeBox1.Time = new Time(System.DateTime.Now.Hour, System.DateTime.Now.Minute);
+			timeBox1.Time = Time.Now;
 		}
 	}
 }
